@@ -13,6 +13,7 @@ namespace Zenvavan.TalvaVel
     public class App : IExternalApplication
     {
         private Type typeApp;
+        private object instance;
 
         public Result OnStartup(UIControlledApplication a)
         {
@@ -27,12 +28,11 @@ namespace Zenvavan.TalvaVel
                     if (assembly != null)
                     {
                         typeApp = assembly.GetType("Zenvavan.TalvaVel.Application.App");
-                        // typeApp is null here if the type name is absent, so GetMethod throws.
-                        MethodInfo OnStartup = typeApp.GetMethod("OnStartup", new Type[] { typeof(UIControlledApplication) });
+                        MethodInfo OnStartup = typeApp?.GetMethod("OnStartup", new Type[] { typeof(UIControlledApplication) });
 
                         if (OnStartup != null)
                         {
-                            object instance = Activator.CreateInstance(typeApp);
+                            instance = Activator.CreateInstance(typeApp);
                             OnStartup.Invoke(instance, new object[] { a });
                         }
 
@@ -56,9 +56,6 @@ namespace Zenvavan.TalvaVel
 
                     if (OnShutdown == null) return Result.Succeeded;
 
-                    // Shutdown runs on a fresh instance, not the one created at startup, so state
-                    // kept in fields of that instance is not seen here.
-                    object instance = Activator.CreateInstance(typeApp);
                     OnShutdown.Invoke(instance, new object[] { a });
                 };
                
